@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PathComponent : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+}
