@@ -139,6 +139,7 @@ public class CarScript : MonoBehaviour
 					pCollider.enabled = false;
 					
 					int iChange = 200 * (miDifficulty+1);
+					_ScoreManager.addScore(-iChange);
 				
 					Camera.main.GetComponent<SoundEffects>().playAudioClip(0);
 							
@@ -175,6 +176,7 @@ public class CarScript : MonoBehaviour
 				pCollider.enabled = false;
 				
 				int iChange = 50 * (miDifficulty+1);
+				_ScoreManager.addScore(iChange);
 					
 				// increase motion blur
 				MotionBlur blur = Camera.main.GetComponent<MotionBlur>();

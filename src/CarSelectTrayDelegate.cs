@@ -84,6 +84,9 @@ public class CarSelectTrayDelegate : MonoBehaviour {
 		
 	}
 	private void checkPurchaseState() {
+		for (int i = 0; i<_selectArray.Length; i++) {
+			_selectArray[i].setDisabled(!PlayerPrefs.HasKey("BoughtCar" + i));
+		}
 	}
 	private void checkSelectedState() {
 		int selectedStatus = PlayerPrefs.GetInt("CarSelected");

@@ -114,6 +114,7 @@ public class CompletePopUpItemManager : GUIItemsManager {
 		 if (Input.GetKey(KeyCode.Escape) == true && deviceback == true) 
 		 {
 			deviceback = false;
+			Time.timeScale = 1;
 			Application.LoadLevel(0);
 	     }
 	}

@@ -45,8 +45,17 @@ public class Equalizer : MonoBehaviour
     {
         gameObject.GetComponent<SpectrumAnalyzer>().delegateFunction = spectrumReturned;
 
-        audio.clip = _DefaultAudioClip;
-        mbFinishedLoadingTrack = true;
+        if (PlayerPrefs.GetInt("PlayFromLibrary") != 0)
+        {
+            _PlayFromLibrary = true;
+            mediaFilePath = PlayerPrefs.GetString("MusicURL");
+            playSelectedMusic();
+        }
+        else
+        {
+            audio.clip = _DefaultAudioClip;
+            mbFinishedLoadingTrack = true;
+        }
     }
 
     void playSelectedMusic()
@@ -194,6 +203,8 @@ public class Equalizer : MonoBehaviour
             if (!mbGameOver)
             {
                 mbGameOver = true;
+                _ScreenManager.LoadScreen("CompletePopUpItemManager");
+                Time.timeScale = 0;
             }
         }
 

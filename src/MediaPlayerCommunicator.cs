@@ -6,6 +6,11 @@ public class MediaPlayerCommunicator : MonoBehaviour
 	
 	private GameObject mHider;
 	
+	void Start ()
+	{
+		mHider = GameObject.Find("Hider");
+	}
+	
 	void cancelledSelection()
 	{
 		_ScreenManager.LoadScreen("MainMenuItemManager");

@@ -59,6 +59,7 @@ public class MenuTrayDelegate : MonoBehaviour {
 		{
 			audio.PlayOneShot(audio.clip);
 			_ScreenManager.userdata = "loadScore";
+			_ScreenManager.LoadScreen("LoadingItemManager");
 			GameCentreHandler.Instance.SendGCRequest(eGAMECENTER_REQ_TYPE.show_LeaderBoard, 1, null, 1.0, 1);
 		}
 		else if( objectSelected == "Credits" )

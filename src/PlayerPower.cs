@@ -22,6 +22,7 @@ public class PlayerPower : MonoBehaviour {
 	GameObject mShield;
 
 	float count; // count used to blink the shield
+	float shieldTime; // how long the shield has been on
 	int warningLeft;
 	bool mbInvisible;
 	bool mbShieldDepleted;
@@ -38,6 +39,14 @@ public class PlayerPower : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if(mbInvisible && !mbShieldDepleted)
+		{
+			shieldTime += Time.deltaTime;
+			if(shieldTime >= _ShieldDuration)
+			{
+				onPowerButton();
+			}
+		}
 		if(mbShieldDepleted && warningLeft > 0)
 		{
 			count += Time.deltaTime;
@@ -66,6 +75,7 @@ public class PlayerPower : MonoBehaviour {
 		
 		if(mbInvisible)
 		{
+			shieldTime = 0;
 			if( mShield == null)
 			{
 				mShield = Instantiate(_ShieldPrefab, 

@@ -35,7 +35,8 @@ public class Sparkle : MonoBehaviour {
         lCallFunc.actionWithCallBack(this.onAnimationCompleted);
 
         CSequence lSequence = mAnimationObj.AddComponent<CSequence>();
-        lSequence.actionWithActions(new CAction[] { lSpawnAction,lSpawnAction2});
+        lSequence.actionWithActions(new CAction[] { lSpawnAction,lSpawnAction2,lCallFunc});
+        lSequence.runAction();
 	
 	}
     
