@@ -72,10 +72,10 @@ public static class Commands
 		EngineHost.Frame();
 	}
 
-	// Drags sideways from the middle of the screen over ten frames.
+	// Drags sideways across the screen above the trays, over ten frames.
 	static void Drag(float dx)
 	{
-		Vector3 at = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+		Vector3 at = new Vector3(Screen.width / 2f, Screen.height * 0.7f, 0);
 		Input.MouseButton(true, at);
 		EngineHost.Frame();
 		for (int i = 1; i <= 10; i++) {
