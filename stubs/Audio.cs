@@ -28,12 +28,6 @@ namespace UnityEngine
 			c.mData = new float[lengthSamples * channels];
 			return c;
 		}
-
-		// data is interleaved; offset is in sample frames
-		public void SetData(float[] data, int offset)
-		{
-			Array.Copy(data, 0, mData, offset * channels, data.Length);
-		}
 	}
 
 	public class WWW

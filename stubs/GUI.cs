@@ -49,8 +49,6 @@ namespace UnityEngine
 	{
 		public GUIStyle label = new GUIStyle { alignment = TextAnchor.UpperLeft };
 		public GUIStyle button = new GUIStyle { alignment = TextAnchor.MiddleCenter };
-		public GUIStyle box = new GUIStyle { alignment = TextAnchor.UpperCenter };
-		public GUIStyle textField = new GUIStyle { alignment = TextAnchor.UpperLeft };
 	}
 
 	public static class GUI

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return sKeys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return sKeys.Contains(key); }
 		public static bool GetKeyDown(string name) { return GetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), name, true)); }
-		public static bool GetMouseButton(int button) { return button == 0 && sMouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && sMouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && sMouseUp; }
 
@@ -65,7 +64,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { sValues[key] = value; }
 		public static void SetString(string key, string value) { sValues[key] = value; }
 		public static bool HasKey(string key) { return sValues.ContainsKey(key); }
-		public static void DeleteAll() { sValues.Clear(); }
 
 		public static void Save()
 		{
@@ -131,7 +129,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		internal virtual void Bounds(out Vector3 min, out Vector3 max) { min = max = transform.position; }
 
 		internal bool Overlaps(Collider other)
