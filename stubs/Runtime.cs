@@ -64,6 +64,7 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { sValues[key] = value; }
 		public static void SetString(string key, string value) { sValues[key] = value; }
 		public static bool HasKey(string key) { return sValues.ContainsKey(key); }
+		public static void DeleteAll() { sValues.Clear(); }
 
 		public static void Save()
 		{
