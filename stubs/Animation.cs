@@ -27,7 +27,6 @@ namespace UnityEngine
 		public AnimationState this[string name] { get { return mStates.Find(s => s.name == name); } }
 		public IEnumerator GetEnumerator() { return mStates.GetEnumerator(); }
 		public bool isPlaying { get { return mPlaying != null && mPlaying.time < mPlaying.length; } }
-		public bool IsPlaying(string name) { return isPlaying && mPlaying.name == name; }
 
 		public bool Play(string name)
 		{
