@@ -50,7 +50,7 @@ public class BannerManager : MonoBehaviour {
 	
 	void CreateObstacle()
 	{
-		int randomIndex = Random.Range(0,10);
+		int randomIndex = Random.Range(0,11);
 		
 		int mirrorHorizontal = Random.Range(0,2);
 		int mirrorVertical = Random.Range(0,2);

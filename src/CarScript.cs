@@ -118,7 +118,7 @@ public class CarScript : MonoBehaviour
 		if(_TargetRotationZ != _CurrentRotationZ)
 		{
 			_CurrentRotationZ += (_TargetRotationZ - _CurrentRotationZ) * 0.1f;
-			mvRotation.z = _TargetRotationZ;
+			mvRotation.z = _CurrentRotationZ;
 			
 			gameObject.transform.eulerAngles = mvRotation;
 		}

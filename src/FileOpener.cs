@@ -37,6 +37,7 @@ public class FileOpener : MonoBehaviour
 	{
 		if( path == null )
 		{
+			m_fileBrowser = null;
 			_ScreenManager.LoadScreen("MainMenuItemManager");
 			if (mHider != null) {
 				mHider.GetComponent<Hider>().HideObjects(false);

@@ -20,7 +20,7 @@ public class PathManager : MonoBehaviour {
 		_PathArray = new GameObject[_AllowedTrackSections];
 		Vector3 pos = new Vector3(0, 0,0);
 		// Instantiate the track sections and keep them in array or you can leave it as is.
-		for(int x = 0; x < 3; x++)
+		for(int x = 0; x < _AllowedTrackSections; x++)
 		{
 			int id = Random.Range(0, _PathPrefabArray.Length);
 			if(_Debug)
@@ -57,15 +57,15 @@ public class PathManager : MonoBehaviour {
 			miTargetPositionIndex = tPosition;
 		
 			int rs = miTargetPositionIndex % _AllowedTrackSections;
-			Destroy(_PathArray[(rs+2) %_AllowedTrackSections]);
+			Destroy(_PathArray[(rs + _AllowedTrackSections - 1) %_AllowedTrackSections]);
 			
-			GameObject go = Instantiate(_PathPrefabArray[id], new Vector3(0,0,_PathObjectSize) * (miTargetPositionIndex + 2), _PathPrefabArray[id].transform.rotation) as GameObject;
+			GameObject go = Instantiate(_PathPrefabArray[id], new Vector3(0,0,_PathObjectSize) * (miTargetPositionIndex + _AllowedTrackSections - 1), _PathPrefabArray[id].transform.rotation) as GameObject;
 			MaterialBatching mat = go.GetComponent<MaterialBatching>();
 			if(mat != null)
 			{
 				mat._SharedMaterial = _SharedMaterial;
 			}
-			_PathArray[(rs+2) %_AllowedTrackSections] = go;
+			_PathArray[(rs + _AllowedTrackSections - 1) %_AllowedTrackSections] = go;
 		}
 		
 	}

@@ -35,7 +35,7 @@ public class ScoreManager : MonoBehaviour
 	// Indicacate the points ( temporary )
 	public void doAnimatedText(string pPoints, Color pTextColor, Vector3 pos)
 	{
-		GameObject go = Instantiate(_ScoreIndicatorPrefab, _MainCamera.transform.position + pos, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate(_ScoreIndicatorPrefab, (_MainCamera != null ? _MainCamera.transform.position : Vector3.zero) + pos, Quaternion.identity) as GameObject;
 		
 		// if there is a camera
 		if(_MainCamera != null)

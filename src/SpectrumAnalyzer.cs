@@ -37,7 +37,7 @@ public class SpectrumAnalyzer : MonoBehaviour {
 		
 		int i = 1;
 		
-		while (i < MAX_SAMPLE_SIZE - 1) {
+		while (i <= MAX_SAMPLE_SIZE) {
 		
 			float currentSample = Mathf.Log(spectrum[i-1]);
 			

@@ -24,7 +24,7 @@ public class WobbleEffect : MonoBehaviour
 	{
 		mGameObjTransform = gameObject.transform;
 		
-		mvStartRot = mGameObjTransform.localEulerAngles + _RotationOffset;
+		_RotationOffset += mGameObjTransform.localEulerAngles;
 		
 		mfRate = 1.0f / _Duration;
 		
@@ -61,8 +61,8 @@ public class WobbleEffect : MonoBehaviour
 		
 		// calculate a random rotation on x and y axis
 		
-		float tPositionX = (Random.value - 0.5f) * 10;
-		float tPositionY = (Random.value - 0.5f) * 10;
+		float tPositionX = (Random.value - 0.5f) * 10 * _WobbleScale;
+		float tPositionY = (Random.value - 0.5f) * 10 * _WobbleScale;
 		
 		float tPositionZ = (Random.value - 0.5f) * 0;
 		

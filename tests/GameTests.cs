@@ -249,19 +249,30 @@ public class GameTests
 		Assert.InRange(indicator.renderer.material.color.a, 0.2f, 0.6f);
 		Play.Do("wait 0.5");
 		Assert.Null(GameObject.Find("ScoreIndicator(Clone)"));
+		scores._MainCamera = null;
+		scores.doAnimatedText("+30", Color.green, new Vector3(0, 1, 10));
+		Assert.Equal(new Vector3(0, 1, 10), GameObject.Find("ScoreIndicator(Clone)").transform.position);
 	}
 
-	[Fact]
-	public void RoadKeepsThreeSectionsReplacingThePassedOne()
+	[Theory]
+	[InlineData(3)]
+	[InlineData(2)]
+	[InlineData(4)]
+	public void RoadKeepsItsSectionsReplacingThePassedOne(int count)
 	{
-		Game(null);
+		EngineHost.Reset();
+		Scenes.Register();
+		Application.LoadLevel("GameScene");
+		EngineHost.Frame();
 		PathManager paths = Play.Find<PathManager>("PathManager");
-		Func<GameObject[]> sections = () => EngineHost.SceneObjects().Where(g => g.GetComponent<PathComponent>() != null).OrderBy(g => g.transform.position.z).ToArray();
-		Assert.Equal(new[] { 0f, 434, 868 }, sections().Select(g => g.transform.position.z));
-		Assert.All(sections(), g => Assert.Same(paths._SharedMaterial, g.renderer.sharedMaterial));
+		paths._AllowedTrackSections = count;
+		Play.Do("wait 0.5");
+		Func<float[]> sections = () => EngineHost.SceneObjects().Where(g => g.GetComponent<PathComponent>() != null).Select(g => g.transform.position.z).OrderBy(z => z).ToArray();
+		Assert.Equal(Enumerable.Range(0, count).Select(i => i * 434f), sections());
+		Assert.All(EngineHost.SceneObjects().Where(g => g.GetComponent<PathComponent>() != null), g => Assert.Same(paths._SharedMaterial, g.renderer.sharedMaterial));
 		Camera.main.transform.position = new Vector3(0, 0, 440);
 		Play.Do("wait 0.1");
-		Assert.Equal(new[] { 434f, 868, 1302 }, sections().Select(g => g.transform.position.z));
+		Assert.Equal(Enumerable.Range(1, count).Select(i => i * 434f), sections());
 	}
 
 	[Theory]

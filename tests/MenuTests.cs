@@ -208,7 +208,9 @@ public class MenuTests
 	public void ChooserCancelReturnsToMenuWithTray()
 	{
 		InTempFolder(() => {
-			Play.Start("MenuScene", "click SelectTrack", "wait 1", "click Cancel", "wait 1");
+			Play.Start("MenuScene", "click SelectTrack", "wait 1", "click Cancel");
+			Assert.DoesNotContain("drawn:", Play.Do("look"));
+			Play.Do("wait 1");
 			Assert.True(Shown("MainMenuItemManager"));
 			Assert.True(Shown("MenuTray"));
 		});

@@ -187,6 +187,11 @@ public class PartsTests
 		Assert.NotEqual(before, logo.localEulerAngles);
 		Assert.InRange((logo.localEulerAngles.x + 5) % 360, 0, 10);
 		Assert.InRange((logo.localEulerAngles.y + 5) % 360, 0, 10);
+		Transform turned = new GameObject("Turned").transform;
+		turned.localEulerAngles = new Vector3(0, 90, 0);
+		turned.gameObject.AddComponent<WobbleEffect>();
+		Play.Do("wait 0.1");
+		Assert.InRange(turned.localEulerAngles.y, 85, 95);
 	}
 
 	[Fact]
