@@ -16,10 +16,10 @@ public class AspectCorrector : MonoBehaviour {
 		}
 				
 		if (_XCorrection) {
-			float vExpectedRatio = (float)baseAspectRatio.x/(float)baseAspectRatio.y;
-			float vScreenRatio = (float)Screen.width/(float)Screen.height;
+			float vExpectedRatio = baseAspectRatio.x/baseAspectRatio.y;
+			float vScreenRatio = (float)Screen.width/Screen.height;
 			float vRatioToCompute = vScreenRatio/vExpectedRatio;
-			float vWidth = (float)( orthographicSize*4f/3f);
+			float vWidth = orthographicSize*4f/3f;
 			float vWidthTOTAL = vWidth*vRatioToCompute;
 
 			for (int i = 0 ; i<objectToBeCorrectedArray.Length; i++) {

@@ -163,7 +163,7 @@ public class CarScript : MonoBehaviour
 					print("Health is getting Down");
 					mgameobjAudiobar.renderer.material.SetColor("_TintColor", Color.red);
 				}
-				_AudioBar._Completion = (float)(mfHealth / 100);
+				_AudioBar._Completion = mfHealth / 100;
 			}
 		}
 		else if((_ShakeCamera != null) && (pCollider.gameObject.tag == "bonus"))
