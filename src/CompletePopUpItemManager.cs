@@ -56,8 +56,6 @@ public class CompletePopUpItemManager : GUIItemsManager {
 			audio.PlayOneShot(audio.clip);
 			_screenManager.userdata = "loadHome";
 			_screenManager.LoadScreen("LoadingItemManager");
-			
-			string sURL = PlayerPrefs.GetString("MusicURL");
 		}
 		else if(item.name == "RetryButton")
 		{

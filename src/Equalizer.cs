@@ -248,9 +248,7 @@ public class Equalizer : MonoBehaviour
 
     public string GetSongName()
     {
-        string tmpString = _TextObject.GetComponent<TextMesh>().text;
-
-        return tmpString;
+        return _TextObject.GetComponent<TextMesh>().text;
     }
 
     void checkIfMusicStarted()

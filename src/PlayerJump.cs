@@ -31,9 +31,8 @@ public class PlayerJump : MonoBehaviour
 			}
 			else 
 			{
-				int direction = 1;
 				float sin = Mathf.Sin(mfAngle);
-				_TargetObjectTransform.Translate(0, _Amplitude * sin * direction, 0);
+				_TargetObjectTransform.Translate(0, _Amplitude * sin, 0);
 				mfAngle += 1f*mfRate * Time.deltaTime;
 			}
 		}

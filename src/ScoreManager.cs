@@ -54,10 +54,6 @@ public class ScoreManager : MonoBehaviour
 			
 		if(currentScore == 0){return;}
 		
-		string scoreString = "" + currentScore;
-		
-		string rank = "" + (miDifficulty+1);
-		
 		string songName = _Equalizer.GetSongName(); 
 			
 		int modelScore = 11; 

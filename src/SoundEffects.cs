@@ -10,9 +10,7 @@ public class SoundEffects : MonoBehaviour {
 	}
 	
 	public void playAudioClip(int clipNumber) {
-		AudioClip choosenOne = _AudioClipArray[clipNumber];
-		
-		audio.PlayOneShot(choosenOne);
+		audio.PlayOneShot(_AudioClipArray[clipNumber]);
 	}
 	
 	// Update is called once per frame
