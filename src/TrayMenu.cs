@@ -220,7 +220,7 @@ public class TrayMenu : MonoBehaviour {
 	{
 		mbWaitingForCompleteStop = true;
 		Vector3 newRotation = transform.localEulerAngles;
-		newRotation.y -= 72.0f;
+		newRotation.y -= _RotationAngle;
 		transform.localEulerAngles = newRotation;
 	}
 	
@@ -228,7 +228,7 @@ public class TrayMenu : MonoBehaviour {
 	{
 		mbWaitingForCompleteStop = true;
 		Vector3 newRotation = transform.localEulerAngles;
-		newRotation.y += 72.0f;
+		newRotation.y += _RotationAngle;
 		transform.localEulerAngles = newRotation;
 	}
 	
