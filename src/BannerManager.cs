@@ -170,15 +170,15 @@ public class BannerManager : MonoBehaviour {
 		{
 			reversedVerticalInt = -1;
 		}
-		GameObject _ObstacleClone = Instantiate(_BousPrefab,new Vector3(3.5f * (lane - 1),0, _TargetGameObject.transform.position.z) + new Vector3(0,0.6f,300 + (offset * reversedVerticalInt)),Quaternion.identity) as GameObject;
+		GameObject _BonusClone = Instantiate(_BousPrefab,new Vector3(3.5f * (lane - 1),0, _TargetGameObject.transform.position.z) + new Vector3(0,0.6f,300 + (offset * reversedVerticalInt)),Quaternion.identity) as GameObject;
 		
-		_ObstacleClone.renderer.sharedMaterial = _SharedMaterial;
+		_BonusClone.renderer.sharedMaterial = _SharedMaterial;
 		
 		if(_ObstacleArray[miIndex] != null)
 		{
 			Destroy(_ObstacleArray[miIndex]);
 		}
-		_ObstacleArray[miIndex] = _ObstacleClone;
+		_ObstacleArray[miIndex] = _BonusClone;
 		
 		miIndex++;
 		miIndex%= 30;

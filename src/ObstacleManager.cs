@@ -17,7 +17,7 @@ public class ObstacleManager : MonoBehaviour {
 	
 	int miIndex = 0;
 	
-	GameObject mg_TempObj;
+	GameObject mTutorialObstacle;
 	GameObject[] _ObstacleArray = new GameObject[30];
 	bool arrayFilled = false;
 	bool mbWaitComplete = true;
@@ -47,11 +47,11 @@ public class ObstacleManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(mg_TempObj != null)
+		if(mTutorialObstacle != null)
 		{
-			if(mg_TempObj.transform.position.z - _car.transform.position.z < 25)
+			if(mTutorialObstacle.transform.position.z - _car.transform.position.z < 25)
 			{
-				mg_TempObj = null;
+				mTutorialObstacle = null;
 				GameObject temp = Instantiate(_txtPrefab) as GameObject;
 				temp.GetComponent<FadeOutCs>().isTutorial  = true;
 				temp.transform.position = new Vector3(_car.transform.position.x, _car.transform.position.y, _car.transform.position.z + 30f);
@@ -181,7 +181,7 @@ public class ObstacleManager : MonoBehaviour {
 		_ObstacleClone.renderer.sharedMaterial = _SharedMaterial;
 		if(mb_IsTutorial)
 		{
-			mg_TempObj = _ObstacleClone;
+			mTutorialObstacle = _ObstacleClone;
 			mb_IsTutorial = false;
 		}
 		if(_ObstacleArray[miIndex] != null)
@@ -211,14 +211,14 @@ public class ObstacleManager : MonoBehaviour {
 		{
 			reversedVerticalInt = -1;
 		}
-		GameObject _ObstacleClone = Instantiate(_BousPrefab,new Vector3(3.5f * (lane - 1),0, _TargetGameObject.transform.position.z) + new Vector3(0,0.6f,300 + (offset * reversedVerticalInt)),Quaternion.identity) as GameObject;
-		_ObstacleClone.renderer.sharedMaterial = _SharedMaterial;
+		GameObject _BonusClone = Instantiate(_BousPrefab,new Vector3(3.5f * (lane - 1),0, _TargetGameObject.transform.position.z) + new Vector3(0,0.6f,300 + (offset * reversedVerticalInt)),Quaternion.identity) as GameObject;
+		_BonusClone.renderer.sharedMaterial = _SharedMaterial;
 		
 		if(_ObstacleArray[miIndex] != null)
 		{
 			Destroy(_ObstacleArray[miIndex]);
 		}
-		_ObstacleArray[miIndex] = _ObstacleClone;
+		_ObstacleArray[miIndex] = _BonusClone;
 		
 		miIndex++;
 		if(miIndex >= 30 && !arrayFilled)
@@ -241,15 +241,15 @@ public class ObstacleManager : MonoBehaviour {
 		{
 			reversedVerticalInt = -1;
 		}
-		GameObject _ObstacleClone = Instantiate(_ShieldPrefab,new Vector3(3.5f * (lane - 1),0, _TargetGameObject.transform.position.z) + new Vector3(0,0.6f,300 + (offset * reversedVerticalInt)),Quaternion.identity) as GameObject;
+		GameObject _ShieldClone = Instantiate(_ShieldPrefab,new Vector3(3.5f * (lane - 1),0, _TargetGameObject.transform.position.z) + new Vector3(0,0.6f,300 + (offset * reversedVerticalInt)),Quaternion.identity) as GameObject;
 		
-		_ObstacleClone.renderer.sharedMaterial = _SharedMaterial;
+		_ShieldClone.renderer.sharedMaterial = _SharedMaterial;
 		
 		if(_ObstacleArray[miIndex] != null)
 		{
 			Destroy(_ObstacleArray[miIndex]);
 		}
-		_ObstacleArray[miIndex] = _ObstacleClone;
+		_ObstacleArray[miIndex] = _ShieldClone;
 		
 		miIndex++;
 		miIndex%= 30;
