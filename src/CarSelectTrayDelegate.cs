@@ -62,13 +62,13 @@ public class CarSelectTrayDelegate : MonoBehaviour {
 			//restore mode, checking which product is restored
                 Debug.Log("Result = " + result);
 			bool carRestore  =false;
-			string[] strings = result.Split('_');
-			for (int i = 1; i<strings.Length; i++) {
-                    Debug.Log("Restoring = " + strings[i]);
-				if (strings[i]=="2") {
+			string[] restoreCodes = result.Split('_');
+			for (int i = 1; i<restoreCodes.Length; i++) {
+                    Debug.Log("Restoring = " + restoreCodes[i]);
+				if (restoreCodes[i]=="2") {
 					carRestore = true;
 				}
-				if (strings[i] == "3") {
+				if (restoreCodes[i] == "3") {
 					PlayerPrefs.SetInt("ThemePurchased",1);					
 				}
 			}

@@ -26,8 +26,8 @@ public class HudMenuItemManager : GUIItemsManager
 				audio.PlayOneShot(audio.clip);
 				_screenManager.LoadScreen("PausePopUpItemManager");
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_FullScreen_Ads,string.Empty,null);
-				GameObject mRoad = GameObject.Find("Equalizer");
-			mRoad.GetComponent<Equalizer>().PauseGame(true);
+				GameObject mEqualizer = GameObject.Find("Equalizer");
+			mEqualizer.GetComponent<Equalizer>().PauseGame(true);
 				// timeScale 0 halts time-based updates until PausePopUpItemManager sets it back to
 				// 1.
 				Time.timeScale = 0f;
@@ -44,8 +44,8 @@ public class HudMenuItemManager : GUIItemsManager
 			deviceback = false;
 			audio.PlayOneShot(audio.clip);
 			_screenManager.LoadScreen("PausePopUpItemManager");
-			GameObject mRoad = GameObject.Find("Equalizer");
-			mRoad.GetComponent<Equalizer>().PauseGame(true);
+			GameObject mEqualizer = GameObject.Find("Equalizer");
+			mEqualizer.GetComponent<Equalizer>().PauseGame(true);
 			Time.timeScale = 0f;
 		}
 	}

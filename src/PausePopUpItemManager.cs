@@ -21,8 +21,8 @@ public class PausePopUpItemManager : GUIItemsManager
 			{
 				audio.PlayOneShot(audio.clip);
 				_screenManager.LoadScreen("HudItemManager");
-				GameObject mRoad = GameObject.Find("Equalizer");
-				mRoad.GetComponent<Equalizer>().PauseGame(false);
+				GameObject mEqualizer = GameObject.Find("Equalizer");
+				mEqualizer.GetComponent<Equalizer>().PauseGame(false);
 				Time.timeScale = 1;
 			}
 			// This is not chained to the PlayButton check with else, but the names differ, so at
@@ -64,8 +64,8 @@ public class PausePopUpItemManager : GUIItemsManager
 			isback = false;
 			audio.PlayOneShot(audio.clip);
 			_screenManager.LoadScreen("HudItemManager");
-			GameObject mRoad = GameObject.Find("Equalizer");
-			mRoad.GetComponent<Equalizer>().PauseGame(false);
+			GameObject mEqualizer = GameObject.Find("Equalizer");
+			mEqualizer.GetComponent<Equalizer>().PauseGame(false);
 			Time.timeScale = 1;
 
 		}

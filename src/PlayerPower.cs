@@ -15,7 +15,7 @@ public class PlayerPower : MonoBehaviour {
 	public float _ShieldDuration = 5;
 	// How Many Warning Indicator can shield give
 	public int ShieldWarnings = 10;
-	float warningCount = 0.1f;
+	float warningInterval = 0.1f;
 	public GameObject _ShieldPrefab;
 	public Vector3 _ShieldOffset;
 	
@@ -50,7 +50,7 @@ public class PlayerPower : MonoBehaviour {
 		if(mbShieldDepleted && warningLeft > 0)
 		{
 			count += Time.deltaTime;
-			if(count >= (warningCount * warningLeft/2))
+			if(count >= (warningInterval * warningLeft/2))
 			{
 				count = 0;
 				mbShieldStateOn = !mbShieldStateOn;

@@ -56,7 +56,7 @@ public class ScoreManager : MonoBehaviour
 		
 		string songName = _Equalizer.GetSongName(); 
 			
-		int modelScore = 11; 
+		int newRank = 11; 
 		bool bFound = false;
 			
 		for(int i = 1; i<=10; i++)
@@ -65,14 +65,14 @@ public class ScoreManager : MonoBehaviour
 			if((currentScore >= th) && (bFound == false))
 			{
 				bFound = true;
-				modelScore = i; 
+				newRank = i; 
 				break;
 			}
 		}
 			
-		if((bFound) && (modelScore <= 10))
+		if((bFound) && (newRank <= 10))
 		{
-			for(int i = 10; i >modelScore; i--)
+			for(int i = 10; i >newRank; i--)
 			{
 				string s1 = PlayerPrefs.GetString("HighScoreTrack_"+(i-1));
 				int v1 = PlayerPrefs.GetInt("HighScoreValue_"+(i-1));
@@ -80,8 +80,8 @@ public class ScoreManager : MonoBehaviour
 				PlayerPrefs.SetString("HighScoreTrack_"+i, s1);
 				PlayerPrefs.SetInt("HighScoreValue_"+i, v1);
 			}
-			PlayerPrefs.SetString("HighScoreTrack_"+modelScore, songName);
-			PlayerPrefs.SetInt("HighScoreValue_"+modelScore, currentScore);
+			PlayerPrefs.SetString("HighScoreTrack_"+newRank, songName);
+			PlayerPrefs.SetInt("HighScoreValue_"+newRank, currentScore);
 			PlayerPrefs.Save();
 		}
 	}

@@ -155,15 +155,15 @@ public class ThemeSelectTrayDelegate : MonoBehaviour {
 		else if(result.StartsWith("Restore"))
 		{
 			bool l_bFoundThemeBought = false;
-			string[] arrCarNumber = result.Split('_');
-			for(int i = 1; i < arrCarNumber.Length; i++)
+			string[] arrRestoreCodes = result.Split('_');
+			for(int i = 1; i < arrRestoreCodes.Length; i++)
 			{
-				if(arrCarNumber[i] == "3")
+				if(arrRestoreCodes[i] == "3")
 				{
 					l_bFoundThemeBought = true;
 				}
 				
-				if(arrCarNumber[i] == "2")
+				if(arrRestoreCodes[i] == "2")
 				{
 					PlayerPrefs.SetInt("BoughtCar1", 1);
 				}

@@ -61,14 +61,14 @@ public class WobbleEffect : MonoBehaviour
 		
 		// calculate a random rotation on x and y axis
 		
-		float tPositionX = (Random.value - 0.5f) * 10 * _WobbleScale;
-		float tPositionY = (Random.value - 0.5f) * 10 * _WobbleScale;
+		float tRotationX = (Random.value - 0.5f) * 10 * _WobbleScale;
+		float tRotationY = (Random.value - 0.5f) * 10 * _WobbleScale;
 		
-		float tPositionZ = (Random.value - 0.5f) * 0;
+		float tRotationZ = (Random.value - 0.5f) * 0;
 		
 		mvStartRot = mvDestinationRot;
 		
-		mvDestinationRot = new Vector3(tPositionX, tPositionY, tPositionZ);
+		mvDestinationRot = new Vector3(tRotationX, tRotationY, tRotationZ);
 		
 		mvNormalized = mvDestinationRot - mvStartRot;
 		
