@@ -150,7 +150,7 @@ public class ChangeFogColor : MonoBehaviour
 		
 		if(mbIsRunning)
 		{
-			mfMagnitudeDisplacement += ((1 * 0.02f) * mfRate);
+			mfMagnitudeDisplacement += 0.02f * mfRate;
 			
 			performAction();
 		}

@@ -185,7 +185,7 @@ public class Equalizer : MonoBehaviour
                 {
                     if (trackLength / trackLengthStart < 1f)
                     {
-                        _AudioBar._Completion = (trackLength) / (trackLengthStart);
+                        _AudioBar._Completion = trackLength / trackLengthStart;
                     }
                 }
 
@@ -266,7 +266,7 @@ public class Equalizer : MonoBehaviour
             }
             else
             {
-                trackLength = (audio.clip.length);
+                trackLength = audio.clip.length;
             }
 
             if (PlayerPrefs.GetInt("FullSong") != 1)

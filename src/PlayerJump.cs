@@ -33,7 +33,7 @@ public class PlayerJump : MonoBehaviour
 			{
 				float sin = Mathf.Sin(mfAngle);
 				_TargetObjectTransform.Translate(0, _Amplitude * sin, 0);
-				mfAngle += 1f*mfRate * Time.deltaTime;
+				mfAngle += mfRate * Time.deltaTime;
 			}
 		}
 	}
